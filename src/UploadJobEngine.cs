@@ -4,6 +4,7 @@ using System.Reflection;
 using Common.Logging;
 using SupportPackagesShared;
 using SupportPackagesShared.DataTypes;
+using SystemInterface;
 using SystemInterface.Diagnostics;
 using SystemInterface.IO;
 using SystemWrapper;
