@@ -148,13 +148,10 @@ namespace UploadJobEngineWrapper
         /// <returns>True, if created job file and job was started successfully.</returns>
         public bool UploadInBackground(IReadOnlyList<SupportPackageFile> supportPackageList)
         {
-            // The uploader is started before the job file is written, and its result is ignored;
-            // the return value reflects only whether the job file was written.
-            _processStarter.StartupSupportPackageUploader();
-
-            // Returns false for a null or empty list or a failed write, but the uploader has
-            // already been launched by then.
-            return _jobFileGenerator.CreateSupportPackageUploadJob(supportPackageList);
+            // The uploader is started only after its job file was written; a null or empty list or
+            // a failed write returns false without starting it.
+            return _jobFileGenerator.CreateSupportPackageUploadJob(supportPackageList) &&
+                   _processStarter.StartupSupportPackageUploader();
         }
     }
 }

@@ -70,6 +70,22 @@ namespace UploadJobEngineWrapper.Tests
             });
         }
 
+        [Fact]
+        public void UploadInBackground_MissingUploader_ReturnsFalseAfterWritingTheJobFile()
+        {
+            const string config = "<configuration><appSettings>" +
+                                  "<add key=\"SupportPackageUploaderToolPath\" value=\"missing/SupportPackageUploader.exe\" />" +
+                                  "<add key=\"UploadJobCarsFileNameTemplate\" value=\"UploadJob_{0:fffffff}.txt\" />" +
+                                  "<add key=\"UploadJobTargetFolder\" value=\".\" />" +
+                                  "</appSettings></configuration>";
+            InNewFolder(config, folder =>
+            {
+                Assert.False(new UploadJobEngine().UploadInBackground(TwoPackages));
+
+                Assert.Single(Directory.GetFiles(folder, "UploadJob_*"));
+            });
+        }
+
         [Theory]
         [InlineData(null)]
         [InlineData("<configuration><appSettings><add key=\"SupportPackageUploaderToolPath\" value=\"x\" /></appSettings></configuration>")]
