@@ -41,19 +41,19 @@ namespace UploadJobEngineWrapper.Internal
         /// </summary>
         public bool StartupSupportPackageUploader()
         {
-            // UseShellExecute is false so FileName must be the executable path itself. The working
-            // directory is the tool's own folder, so relative paths inside the tool resolve there.
-            var info = new ProcessStartInfo
-            {
-                CreateNoWindow = true,
-                FileName = _settings.SupportPackageUploaderToolPath,
-                UseShellExecute = false,
-                WindowStyle = ProcessWindowStyle.Hidden,
-                WorkingDirectory = _pathWrapper.GetDirectoryName(_settings.SupportPackageUploaderToolPath)
-            };
-
             try
             {
+                // UseShellExecute is false so FileName must be the executable path itself. The working
+                // directory is the tool's own folder, so relative paths inside the tool resolve there.
+                var info = new ProcessStartInfo
+                {
+                    CreateNoWindow = true,
+                    FileName = _settings.SupportPackageUploaderToolPath,
+                    UseShellExecute = false,
+                    WindowStyle = ProcessWindowStyle.Hidden,
+                    WorkingDirectory = _pathWrapper.GetDirectoryName(_settings.SupportPackageUploaderToolPath)
+                };
+
                 return _operatingSystemHelperService.FireAndForget(new ProcessStartInfoWrap(info));
             }
             catch (Exception e)

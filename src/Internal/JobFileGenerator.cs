@@ -86,9 +86,9 @@ namespace UploadJobEngineWrapper.Internal
 
             try
             {
-                // ASCII encoding replaces any non-ASCII characters in paths with '?', so such
-                // paths will not match on disk.
-                _fileInstance.WriteAllText(fileName, fileContent, Encoding.ASCII);
+                // UTF-8 without byte order mark keeps non-ASCII characters in paths, and writes
+                // ASCII paths byte for byte as before.
+                _fileInstance.WriteAllText(fileName, fileContent, new UTF8Encoding(false));
                 Logger.Info("job file for support package created.");
                 return true;
             }
