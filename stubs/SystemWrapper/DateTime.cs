@@ -29,7 +29,8 @@ namespace SystemWrapper
     public class DateTimeWrap : SystemInterface.IDateTime
     {
         public DateTimeWrap()
-        { }
+        {
+        }
 
         private DateTimeWrap(DateTime dateTime)
         {
