@@ -96,7 +96,7 @@ namespace UploadJobEngineWrapper.Internal
                 case 4:
                     // The last segment after the final underscore is dropped so the star matches
                     // every counter value.
-                    var lastIndex = fileName.LastIndexOf('_');
+                    var lastIndex = fileName.LastIndexOf(splitChar);
                     aloaFilename = fileName.Remove(lastIndex); //where Sn_yyyymmdd is the unique identifier of a SP
                     aloaFilename += "*";
 
