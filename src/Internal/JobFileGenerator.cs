@@ -18,7 +18,7 @@ namespace UploadJobEngineWrapper.Internal
         /// </summary>
         /// <param name="supportPackageList">Expects list of full cars supportpackage file paths as parameter.</param>
         /// <returns>True, if the upload job file was written sucessfully.</returns>
-        bool CreateSupportPackageUploadJob(IReadOnlyList<SupportPackagesShared.DataTypes.SupportPackageFile> supportPackageList);
+        bool CreateSupportPackageUploadJob(IReadOnlyList<SupportPackageFile> supportPackageList);
     }
 
     /// <summary>
